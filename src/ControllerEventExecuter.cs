@@ -42,9 +42,9 @@ public static class ControllerEventExecuter
         handler.OnAButtonUp(ExecuteEvents.ValidateEventData<PointerEventData>(eventData));
     }
 
-    private static readonly ExecuteEvents.EventFunction<IAButton> BButtonHandlerFunction = Execute;
+    private static readonly ExecuteEvents.EventFunction<IBButton> BButtonHandlerFunction = Execute;
 
-    public static ExecuteEvents.EventFunction<IAButton> BButtonHandler
+    public static ExecuteEvents.EventFunction<IBButton> BButtonHandler
     {
         get { return BButtonHandlerFunction; }
     }
@@ -102,9 +102,9 @@ public static class ControllerEventExecuter
         handler.OnCButtonDown(ExecuteEvents.ValidateEventData<PointerEventData>(eventData));
     }
 
-    private static readonly ExecuteEvents.EventFunction<IAButtonUp> CButtonUpHandlerFunction = Execute;
+    private static readonly ExecuteEvents.EventFunction<ICButtonUp> CButtonUpHandlerFunction = Execute;
 
-    public static ExecuteEvents.EventFunction<IAButtonUp> CButtonUpHandler
+    public static ExecuteEvents.EventFunction<ICButtonUp> CButtonUpHandler
     {
         get { return CButtonUpHandlerFunction; }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
-public class GameScene : MonoBehaviour,IAButtonDown {
+public class GameScene : MonoBehaviour,IAButtonDown,IPointerClickHandler {
 	private int counter;
 
 	/// <summary>

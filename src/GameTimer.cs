@@ -16,6 +16,9 @@ public class GameTimer : MonoBehaviour
     private void Start()
     {
         ResetTimer();
+        Flag.OnFlagReachedGoal += OnFlagDestroyedAndFinished;
+        Flag.OnFlagCaptured += OnFlagDestroyedAndFinished;
+        GameBoardManager.OnMovePiece += OnMovePiece;
     }
 
     private void OnDestroy()

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class Item : MonoBehaviour, IAButtonDown
+public class Item : MonoBehaviour, IAButtonDown, IPointerEnterHandler
 {
     public bool isHost;
 

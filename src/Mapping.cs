@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public class Mapping : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler
+public class Mapping : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler,IPointerClickHandler
 {
 
     public TextMesh textFeed;

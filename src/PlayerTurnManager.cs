@@ -25,6 +25,7 @@ public class PlayerTurnManager : Photon.PunBehaviour, IPunTurnManagerCallbacks, 
         turnManager.TurnDuration = 30f;
 
         LoadingExtention.SetPlayerReady(PhotonNetwork.player);
+        StartCoroutine(PreGameTimer());
     }
 
     private void OnDestroy()

@@ -9,6 +9,7 @@ public class Spotlight : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        spot = this;
         spot.enabled = false;
         spot.gameObject.SetActive(false);
         instance = this;
@@ -17,6 +18,7 @@ public class Spotlight : MonoBehaviour
 
     public void SpotOn(Vector3 posi)
     {
+        spot.gameObject.SetActive(true);
         GetComponent<Light>().transform.position = posi;
         GetComponent<Light>().enabled = true;
     }

@@ -11,7 +11,7 @@ public class raycasthit : MonoBehaviour {
 	/// <summary>
 	/// Casts forward up to 1000 units and fires FLAGMOVEMENT on the Animator that is hit.
 	/// </summary>
-	void onTriggerStay()
+	void OnTriggerStay()
 	{
 		
 	  Ray ray = new Ray(transform.position,transform.forward);

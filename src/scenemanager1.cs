@@ -1,4 +1,3 @@
-using SceneLoadingAndSplashSequence;
 using UnityEngine;
 
 public class scenemanager1 : MonoBehaviour {

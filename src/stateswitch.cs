@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Playables;
-using SceneLoadingAndSplashSequence;
 
 /// <summary>
 /// Drives the main menu. Each panel method shows one panel GameObject and hides the others.

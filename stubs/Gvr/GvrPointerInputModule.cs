@@ -1,0 +1,34 @@
+// Stand-in for the VR SDK's pointer input module: the controller's pointer, set by the host.
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class GvrPointerInputModule : BaseInputModule
+{
+    public static GameObject pointed;
+    public static bool clickDown;
+    public static bool clickHeld;
+
+    private GameObject current;
+    private PointerEventData pointerData;
+    private ControllerInputModule controllerModule = new ControllerInputModule();
+
+    public override void Process()
+    {
+        if (pointerData == null)
+            pointerData = new PointerEventData(GetComponent<EventSystem>());
+        if (current != pointed)
+        {
+            ExecuteEvents.Execute(current, pointerData, ExecuteEvents.pointerExitHandler);
+            current = pointed;
+            ExecuteEvents.Execute(current, pointerData, ExecuteEvents.pointerEnterHandler);
+        }
+        if (clickDown)
+        {
+            clickDown = false;
+            ExecuteEvents.Execute(current, pointerData, ExecuteEvents.pointerClickHandler);
+        }
+        if (clickHeld)
+            ExecuteEvents.Execute(current, pointerData, ExecuteEvents.dragHandler);
+        controllerModule.ControllerProcess(current, pointerData);
+    }
+}

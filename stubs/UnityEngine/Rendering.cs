@@ -1,0 +1,125 @@
+// Stand-in for the game engine's scene parts: camera, cursor, light, renderer, material, shader, sprite, text mesh, animator, legacy network types.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in Engine.Live())
+                {
+                    if (go.tag == "MainCamera")
+                    {
+                        foreach (Camera c in go.GetComponents<Camera>())
+                        {
+                            if (c.enabled)
+                            {
+                                return c;
+                            }
+                        }
+                    }
+                }
+                return null;
+            }
+        }
+
+        // Nothing is drawn, so every viewport point gives the centre's ray.
+        public Ray ViewportPointToRay(Vector3 position) => new Ray(transform.position, transform.forward);
+    }
+
+    public enum CursorLockMode
+    {
+        None,
+        Locked,
+        Confined
+    }
+
+    public static class Cursor
+    {
+        public static CursorLockMode lockState { get; set; }
+    }
+
+    public class Light : Behaviour
+    {
+    }
+
+    public class Renderer : Component
+    {
+        private Material shared;
+
+        public Material material
+        {
+            get
+            {
+                if (shared == null)
+                {
+                    shared = new Material(null);
+                }
+                return shared;
+            }
+            set
+            {
+                shared = value;
+            }
+        }
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
+
+        public Material(Shader shader)
+        {
+        }
+
+        public void SetFloat(int nameID, float value) => floats[nameID] = value;
+        public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
+        public float GetFloat(int nameID) => floats.TryGetValue(nameID, out float value) ? value : 0f;
+    }
+
+    public class Shader : Object
+    {
+        internal static readonly HashSet<string> Declared = new HashSet<string>();
+        private static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
+
+        public static Shader Find(string name) => Declared.Contains(name) ? new Shader { name = name } : null;
+
+        public static int PropertyToID(string name)
+        {
+            if (!ids.TryGetValue(name, out int id))
+            {
+                id = ids.Count + 1;
+                ids[name] = id;
+            }
+            return id;
+        }
+    }
+
+    public class Sprite
+    {
+    }
+
+    public class TextMesh : Component
+    {
+        public string text;
+    }
+
+    public class Animator : Behaviour
+    {
+        internal string last;
+
+        public void Play(string stateName) => last = stateName;
+        public void SetTrigger(string name) => last = name;
+    }
+
+    public struct NetworkPlayer
+    {
+    }
+
+    public enum NetworkConnectionError
+    {
+    }
+}
