@@ -59,7 +59,8 @@ public class Commands
                 Frame();
                 break;
             case "axis":
-                Host.SetAxis(args[0], Number(args[1]));
+                int space = rest.LastIndexOf(' ');
+                Host.SetAxis(rest.Substring(0, space), Number(rest.Substring(space + 1)));
                 Frame();
                 break;
             case "type":

@@ -27,6 +27,8 @@ static partial class Scenes
         mm.CreateRoomButton = Build.Button("CreateRoom", mm.RoomPanel, mm.CreateRoom);
         mm.JoinRandomButton = Build.Button("JoinRandom", mm.RoomPanel, mm.JoinRandom);
         Build.Button("LeaveLobby", mm.RoomPanel, mm.LeaveLobby);
+        var roomName = Build.Text("RoomName", mm.RoomPanel);
+        Build.Button("JoinRoom", mm.RoomPanel, () => mm.JoinRoom(new RoomInfo(roomName.text)));
 
         mm.WaitingRoomPanel = Build.Obj("WaitingRoomPanel");
         Build.Text("WaitingText", mm.WaitingRoomPanel, "Waiting for another player...");

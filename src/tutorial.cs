@@ -35,12 +35,12 @@ public class tutorial : MonoBehaviour {
     public Button prev;
 
 	/// <summary>
-	/// replaceUI swaps in slide wew and schedules its animation. checkbutton then reassigns the
-	/// fields for the current page and plays it right away.
+	/// Makes slide wew the current page: replaceUI swaps it in and schedules its animation.
+	/// checkbutton then reassigns the fields for that page and plays it right away.
 	/// </summary>
 	public void simula(int wew)
     {
-        
+        page = wew;
         replaceUI(wew);
         change = Pages.GetComponent<Text>();
         change.text = page.ToString();

@@ -114,7 +114,7 @@ public static class PhotonNetwork
         {
             ["op"] = "random",
             ["max"] = expectedMaxPlayers,
-            ["expected"] = expectedCustomRoomProperties == null ? null : Encode(expectedCustomRoomProperties)
+            ["expected"] = Encode(expectedCustomRoomProperties)
         });
     }
 
@@ -178,7 +178,7 @@ public static class PhotonNetwork
                 ["op"] = "props",
                 ["actor"] = actor,
                 ["props"] = Encode(changes),
-                ["expected"] = expected == null ? null : Encode(expected)
+                ["expected"] = Encode(expected)
             });
         }
     }

@@ -40,14 +40,19 @@ public class TypedLobby
 
 public class RoomInfo
 {
+    // A room the player names (the example's room field stands in for a room list).
+    public RoomInfo(string name)
+    {
+        Name = name;
+    }
+
     public string Name { get; protected set; }
 }
 
 public class Room : RoomInfo
 {
-    internal Room(string name)
+    internal Room(string name) : base(name)
     {
-        Name = name;
     }
 
     public int PlayerCount => PhotonNetwork.players.Count;
