@@ -112,7 +112,8 @@ public class Commands
             if (t.gameObject.layer == piece)
                 output.WriteLine("piece " + t.tag + " " + t.name + " at " + (int)t.position.x + "," + (int)t.position.z);
         foreach (var a in UnityEngine.Object.FindObjectsOfType<Animator>())
-            output.WriteLine("animator " + a.name + ": " + Host.AnimatorState(a));
+            if (!string.IsNullOrEmpty(Host.AnimatorState(a)))
+                output.WriteLine("animator " + a.name + ": " + Host.AnimatorState(a));
         foreach (var d in UnityEngine.Object.FindObjectsOfType<PlayableDirector>())
             output.WriteLine("director " + d.name + ": " + d.state);
         output.Flush();

@@ -107,7 +107,7 @@ static partial class Scenes
 
         var controller = Build.Obj("Controller");
         controller.AddComponent<ControllerScript>();
-        Build.Set(controller.AddComponent<HumanPlayer>(), "_prefabList", Army("White")).isHumanPlayer = true;
+        Build.Set(controller.AddComponent<HumanPlayer>(), "_prefabList", Army("White"));
         PlayerTurnManager turns = online ? controller.AddComponent<PlayerTurnManager>() : null;
         if (online)
             Build.Set(Build.Obj("IllusionPlayer").AddComponent<IllusionPlayer>(), "_prefabList", Army("Black"));

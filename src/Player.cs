@@ -167,12 +167,6 @@ public class Player : Photon.PunBehaviour,IPunTurnManagerCallbacks
     public void OnTurnTimeEnds(int turn)
     {
         PlayManager.Instance.Deploy();
-        PhotonNetwork.automaticallySyncScene = true;
-        SceneLoaderManager.Instance.MoveToNextScene(false);
-        if (PhotonNetwork.isMasterClient)
-        {
-            PhotonNetwork.LoadLevel("LoadingSceneMulti");
-        }
     }
 
     public void Ready()
