@@ -111,6 +111,11 @@ public class Commands
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
             if (t.gameObject.layer == piece)
                 output.WriteLine("piece " + t.tag + " " + t.name + " at " + (int)t.position.x + "," + (int)t.position.z);
+            else if (t.name == "Highlight(Clone)")
+                output.WriteLine("highlight at " + (int)t.position.x + "," + (int)t.position.z);
+        foreach (var i in UnityEngine.Object.FindObjectsOfType<Image>())
+            if (i.sprite != null && !string.IsNullOrEmpty(i.sprite.name))
+                output.WriteLine("image " + i.name + ": " + i.sprite.name);
         foreach (var a in UnityEngine.Object.FindObjectsOfType<Animator>())
             if (!string.IsNullOrEmpty(Host.AnimatorState(a)))
                 output.WriteLine("animator " + a.name + ": " + Host.AnimatorState(a));

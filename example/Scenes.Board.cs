@@ -146,7 +146,7 @@ static partial class Scenes
         var pooling = rankPicture.AddComponent<PiecePooling>();
         pooling.imageList = new List<Sprite>();
         foreach (string rank in Ranks)
-            pooling.imageList.Add(new Sprite());
+            pooling.imageList.Add(new Sprite { name = rank });
 
         var rankUi = Build.Obj("UISCRIPTS");
         rankUi.AddComponent<Image>();

@@ -98,7 +98,7 @@ namespace UnityEngine
         }
     }
 
-    public class Sprite
+    public class Sprite : Object
     {
     }
 
