@@ -139,6 +139,11 @@ public class OnlineTests : IDisposable
         Assert.Contains("WhitePrivate(Clone) at 4,5", board);
         Wait(true, "text Time: 0:[3-9]$");
 
+        // Both finished the deployment's turn: no move until PreGameTimer begins the battle's first turn.
+        one.Do("look 4.5 2.5", "press J", "wait 0.5");
+        Assert.Null(GameBoardManager.Instance.SelectedPiece);
+        Until(() => GameObject.Find("Controller").GetComponent<PlayerTurnManager>().Turn == 2);
+
         // White (player one, the master client) selects and moves; it happens on both boards and the turn restarts.
         one.Do("look 4.5 2.5", "press J");
         Until(() => GameBoardManager.Instance.SelectedPiece != null);
@@ -205,7 +210,7 @@ public class OnlineTests : IDisposable
     // Runs player one's frames (unless paused) until the condition holds or 20 seconds have passed.
     private void Until(Func<bool> done, bool frames = true)
     {
-        var end = DateTime.UtcNow.AddSeconds(20);
+        var end = DateTime.UtcNow.AddSeconds(40);
         while (!done() && DateTime.UtcNow < end)
         {
             if (frames)

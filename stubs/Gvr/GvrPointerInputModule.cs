@@ -9,13 +9,11 @@ public class GvrPointerInputModule : BaseInputModule
     public static bool clickHeld;
 
     private GameObject current;
-    private PointerEventData pointerData;
+    private PointerEventData pointerData = new PointerEventData();
     private ControllerInputModule controllerModule = new ControllerInputModule();
 
     public override void Process()
     {
-        if (pointerData == null)
-            pointerData = new PointerEventData(GetComponent<EventSystem>());
         if (current != pointed)
         {
             ExecuteEvents.Execute(current, pointerData, ExecuteEvents.pointerExitHandler);

@@ -13,9 +13,7 @@ using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 public static class PhotonNetwork
 {
-    public delegate void EventCallback(byte eventCode, object content, int senderId);
-
-    public static EventCallback OnEventCall;
+    public static Action<byte, object, int> OnEventCall;
 
     public static bool autoJoinLobby = true;
     public static bool automaticallySyncScene;
@@ -110,12 +108,7 @@ public static class PhotonNetwork
 
     public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers)
     {
-        return Join("JoinRandomRoom", new JsonObject
-        {
-            ["op"] = "random",
-            ["max"] = expectedMaxPlayers,
-            ["expected"] = Encode(expectedCustomRoomProperties)
-        });
+        return Join("JoinRandomRoom", new JsonObject { ["op"] = "random", ["max"] = expectedMaxPlayers });
     }
 
     public static bool JoinRoom(string roomName)
@@ -125,12 +118,7 @@ public static class PhotonNetwork
 
     public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
     {
-        return Join("CreateRoom", new JsonObject
-        {
-            ["op"] = "create",
-            ["room"] = roomName,
-            ["max"] = roomOptions == null ? 0 : roomOptions.MaxPlayers
-        });
+        return Join("CreateRoom", new JsonObject { ["op"] = "create", ["room"] = roomName, ["max"] = roomOptions.MaxPlayers });
     }
 
     public static bool LeaveRoom()
@@ -166,21 +154,12 @@ public static class PhotonNetwork
         Load(levelName);
     }
 
-    // Sets the properties here at once (unless expected values are given) and in the room through the server.
-    internal static void SetProperties(int actor, Hashtable target, Hashtable changes, Hashtable expected)
+    // Sets the properties here at once and in the room through the server.
+    internal static void SetProperties(int actor, Hashtable target, Hashtable changes)
     {
-        if (expected == null)
-            Merge(target, changes);
+        Merge(target, changes);
         if (inRoom)
-        {
-            Send(new JsonObject
-            {
-                ["op"] = "props",
-                ["actor"] = actor,
-                ["props"] = Encode(changes),
-                ["expected"] = Encode(expected)
-            });
-        }
+            Send(new JsonObject { ["op"] = "props", ["actor"] = actor, ["props"] = Encode(changes) });
     }
 
     private static bool Refuse(string operation)

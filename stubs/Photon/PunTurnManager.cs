@@ -65,9 +65,15 @@ public class PunTurnManager : Photon.PunBehaviour
         Turn = Turn + 1;
     }
 
-    // Every player, the sender too, hears of the move; a finished move marks the sender done with the turn.
+    // Every player, the sender too, hears of the move; a finished move marks the sender done with the turn,
+    // after which the sender has no more moves in it.
     public void SendMove(object move, bool finished)
     {
+        if (Turn > 0 && PhotonNetwork.player.GetFinishedTurn() == Turn)
+        {
+            Debug.LogError("SendMove refused: turn " + Turn + " is finished by this player");
+            return;
+        }
         if (finished)
             PhotonNetwork.player.SetCustomProperties(new Hashtable { [TurnExtensions.FinishedKey] = Turn }, null, false);
         var content = new Hashtable { ["turn"] = Turn, ["move"] = move };

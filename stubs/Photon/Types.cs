@@ -46,7 +46,7 @@ public class RoomInfo
         Name = name;
     }
 
-    public string Name { get; protected set; }
+    public string Name { get; }
 }
 
 public class Room : RoomInfo
@@ -61,7 +61,7 @@ public class Room : RoomInfo
 
     public void SetCustomProperties(Hashtable propertiesToSet)
     {
-        PhotonNetwork.SetProperties(0, CustomProperties, propertiesToSet, null);
+        PhotonNetwork.SetProperties(0, CustomProperties, propertiesToSet);
     }
 }
 
@@ -84,10 +84,9 @@ public class PhotonPlayer
 
     public Hashtable CustomProperties { get; } = new Hashtable();
 
-    // With expected values the change is made only if they still hold, as the server finds them.
     public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues, bool webForward)
     {
-        PhotonNetwork.SetProperties(ID, CustomProperties, propertiesToSet, expectedValues);
+        PhotonNetwork.SetProperties(ID, CustomProperties, propertiesToSet);
     }
 
     public static PhotonPlayer Find(int ID)

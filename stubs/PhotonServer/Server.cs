@@ -158,8 +158,7 @@ namespace PhotonServer
                     break;
                 case "random":
                     int max = (int)msg["max"];
-                    room = rooms.Values.FirstOrDefault(r => r.Version == peer.Version && !r.Full
-                        && (max == 0 || r.MaxPlayers == max) && Matches(r.Props, msg["expected"] as JsonObject));
+                    room = rooms.Values.FirstOrDefault(r => r.Version == peer.Version && !r.Full && (max == 0 || r.MaxPlayers == max));
                     if (room == null)
                         Refuse(peer, op, 32760, "No match found");
                     else
@@ -170,7 +169,7 @@ namespace PhotonServer
                     Send(peer, Message("left"));
                     break;
                 case "props":
-                    SetProperties(peer.Room, (int)msg["actor"], (JsonObject)msg["props"], msg["expected"] as JsonObject);
+                    SetProperties(peer.Room, (int)msg["actor"], (JsonObject)msg["props"]);
                     break;
                 case "event":
                     RaiseEvent(peer, msg);
@@ -189,9 +188,6 @@ namespace PhotonServer
 
         private static JsonObject Describe(Peer peer) =>
             new JsonObject { ["actor"] = peer.Actor, ["name"] = peer.Name, ["props"] = peer.Props.DeepClone() };
-
-        private static bool Matches(JsonObject props, JsonObject expected) =>
-            expected == null || expected.All(e => JsonNode.DeepEquals(props[e.Key], e.Value));
 
         private void Send(Peer peer, JsonObject msg)
         {
@@ -251,10 +247,10 @@ namespace PhotonServer
         }
 
         // Actor 0 is the room; null values remove a property. Every player in the room hears of the change.
-        private void SetProperties(Room room, int actor, JsonObject changes, JsonObject expected)
+        private void SetProperties(Room room, int actor, JsonObject changes)
         {
             JsonObject target = actor == 0 ? room.Props : room.Players.FirstOrDefault(p => p.Actor == actor)?.Props;
-            if (target == null || !Matches(target, expected))
+            if (target == null)
                 return;
             foreach (var change in changes)
             {

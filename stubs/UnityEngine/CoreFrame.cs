@@ -11,7 +11,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
+        internal static float time;
     }
 
     internal static class Engine

@@ -16,10 +16,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -93,12 +89,6 @@ namespace UnityEngine
             return found;
         }
 
-        public T GetComponentInParent<T>()
-        {
-            T found = GetComponent<T>();
-            return found is null && transform.parent is not null ? transform.parent.gameObject.GetComponentInParent<T>() : found;
-        }
-
         public static GameObject Find(string name)
         {
             int slash = name.IndexOf('/');
@@ -120,18 +110,17 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject?.transform;
 
-        public override string name
-        {
-            get => gameObject?.name;
-            set => gameObject.name = value;
-        }
+        public override string name => gameObject?.name;
 
         public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
+
+        public T GetComponentInParent<T>()
+        {
+            T found = GetComponent<T>();
+            return found is null && transform.parent is not null ? transform.parent.GetComponentInParent<T>() : found;
+        }
     }
 
     public class Behaviour : Component
@@ -161,8 +150,8 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => Coroutine.Start(this, Engine.Call(this, methodName) as IEnumerator, methodName);
         public void StopCoroutine(string methodName) => Coroutine.Stop(c => ReferenceEquals(c.owner, this) && c.method == methodName);
-        public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(c => routine != null && c.routine == routine);
         public void StopCoroutine(Coroutine routine) => Coroutine.Stop(c => c == routine);
+        public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(c => c.routine == routine);
         public void StopAllCoroutines() => Coroutine.Stop(c => ReferenceEquals(c.owner, this));
     }
 }

@@ -1,9 +1,5 @@
 // Stand-in for the game engine's Object: null-equality once destroyed, Instantiate, Destroy, finding.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,7 +8,7 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get; set; }
-        public HideFlags hideFlags { get; set; }
+        public HideFlags hideFlags;
 
         static bool Alive(Object o) => o is not null && !o.destroyed;
 
@@ -43,40 +39,27 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() => Engine.Live().SelectMany(g => g.components).OfType<T>().ToArray();
 
-        // A deep copy of the original's object tree; fields that point into the tree point to the copies.
+        // A copy of the original object's tree; each component's fields are copied as they are.
         static Object Copy(Object original, Vector3? position = null, Quaternion? rotation = null)
         {
-            GameObject root = original as GameObject ?? ((Component)original).gameObject;
-            var map = new Dictionary<Object, Object>();
-            GameObject copy = CopyTree(root, null, map);
+            GameObject root = (GameObject)original;
+            GameObject copy = CopyTree(root, null);
             copy.name = root.name + "(Clone)";
             if (position.HasValue)
             {
                 copy.transform.position = position.Value;
                 copy.transform.rotation = rotation.Value;
             }
-            foreach (Object clone in map.Values.Where(c => c is Component && c is not Transform).ToList())
-            {
-                for (Type t = clone.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-                {
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        f.SetValue(clone, Remap(f.GetValue(clone), map));
-                    }
-                }
-            }
             copy.SyncTree();
-            return map[original];
+            return copy;
         }
 
-        static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
+        static GameObject CopyTree(GameObject source, Transform parent)
         {
             var go = new GameObject(source.name) { tag = source.tag, layer = source.layer, self = source.self };
             go.transform.position = source.transform.position;
             go.transform.rotation = source.transform.rotation;
             go.transform.Attach(parent);
-            map[source] = go;
-            map[source.transform] = go.transform;
             foreach (Component c in source.components.Where(c => c is not Transform))
             {
                 var clone = (Component)c.MemberwiseClone();
@@ -85,40 +68,12 @@ namespace UnityEngine
                     b.awoken = b.live = b.started = false;
                 }
                 go.Attach(clone);
-                map[c] = clone;
             }
             foreach (Transform child in source.transform.children)
             {
-                CopyTree(child.gameObject, go.transform, map);
+                CopyTree(child.gameObject, go.transform);
             }
             return go;
-        }
-
-        static object Remap(object value, Dictionary<Object, Object> map)
-        {
-            if (value is Object o)
-            {
-                return map.TryGetValue(o, out Object copy) ? copy : o;
-            }
-            if (value is Array a && a.Rank == 1)
-            {
-                var copy = (Array)a.Clone();
-                for (int i = 0; i < a.Length; i++)
-                {
-                    copy.SetValue(Remap(a.GetValue(i), map), i);
-                }
-                return copy;
-            }
-            if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
-            {
-                var copy = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in list)
-                {
-                    copy.Add(Remap(item, map));
-                }
-                return copy;
-            }
-            return value;
         }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for the game engine's Transform: world position and rotation, a parent and children.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -7,7 +8,6 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
-        Transform up;
 
         internal Transform()
         {
@@ -17,11 +17,7 @@ namespace UnityEngine
         public Quaternion rotation { get; set; } = Quaternion.identity;
 
         // Parents do not move their children, so local rotation is the world rotation.
-        public Quaternion localRotation
-        {
-            get => rotation;
-            set => rotation = value;
-        }
+        public Quaternion localRotation => rotation;
 
         public Vector3 eulerAngles
         {
@@ -30,14 +26,9 @@ namespace UnityEngine
         }
 
         public Vector3 forward => rotation * Vector3.forward;
-        public Transform root => up is null ? this : up.root;
+        public Transform parent { get; private set; }
+        public Transform root => parent is null ? this : parent.root;
         public int childCount => children.Count;
-
-        public Transform parent
-        {
-            get => up;
-            set => SetParent(value);
-        }
 
         public void SetParent(Transform p)
         {
@@ -47,8 +38,8 @@ namespace UnityEngine
 
         internal void Attach(Transform p)
         {
-            up?.children.Remove(this);
-            up = p;
+            parent?.children.Remove(this);
+            parent = p;
             p?.children.Add(this);
         }
 
@@ -68,6 +59,7 @@ namespace UnityEngine
             return t;
         }
 
+        // Turns forward to the point with no roll: pitch about X, then yaw about Y.
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
 
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();

@@ -24,7 +24,7 @@ namespace UnityEngine
     {
         public static Event current { get; internal set; }
         public bool isKey { get; internal set; }
-        public KeyCode keyCode { get; set; }
+        public KeyCode keyCode { get; internal set; }
     }
 
     // What is held now and what was held in the frame before: down and up are the edges between them.
@@ -81,6 +81,6 @@ namespace UnityEngine
         public static bool GetButtonDown(string buttonName) => buttons.Down(buttonName);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
         public static string[] GetJoystickNames() => Host.JoystickNames;
-        public static Touch GetTouch(int index) => new Touch();
+        public static Touch GetTouch(int index) => default;
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
     }
 
@@ -39,7 +38,6 @@ namespace UnityEngine
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
-        public static Vector3 back => new Vector3(0f, 0f, -1f);
         public static Vector3 up => new Vector3(0f, 1f, 0f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
 
@@ -60,12 +58,10 @@ namespace UnityEngine
             return current + d / m * maxDistanceDelta;
         }
 
-        internal static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
@@ -108,6 +104,13 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
+        // Faces the direction with no roll: the pitch and yaw it takes.
+        public static Quaternion LookRotation(Vector3 forward)
+        {
+            Vector3 d = forward.normalized;
+            return Euler(-MathF.Asin(Math.Clamp(d.y, -1f, 1f)) * Mathf.Rad2Deg, MathF.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0f);
+        }
+
         public Vector3 eulerAngles
         {
             get
@@ -138,7 +141,7 @@ namespace UnityEngine
 
         static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
-        public static float Angle(Quaternion a, Quaternion b)
+        static float Angle(Quaternion a, Quaternion b)
         {
             float d = MathF.Min(MathF.Abs(Dot(a, b)), 1f);
             return d > 1f - 1e-6f ? 0f : MathF.Acos(d) * 2f * Mathf.Rad2Deg;
@@ -161,43 +164,6 @@ namespace UnityEngine
             float a = MathF.Sin((1f - t) * half) / s;
             float b = MathF.Sin(t * half) / s;
             return new Quaternion(a * from.x + b * to.x, a * from.y + b * to.y, a * from.z + b * to.z, a * from.w + b * to.w);
-        }
-
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
-        {
-            Vector3 f = forward.normalized;
-            if (f == Vector3.zero)
-            {
-                return identity;
-            }
-            Vector3 r = Vector3.Cross(upwards, f);
-            if (r.sqrMagnitude < 1e-12f)
-            {
-                r = Vector3.Cross(MathF.Abs(f.z) < 0.9f ? Vector3.forward : Vector3.right, f);
-            }
-            r = r.normalized;
-            Vector3 u = Vector3.Cross(f, r);
-            // Rotation matrix with columns r, u, f, turned into a quaternion.
-            float trace = r.x + u.y + f.z;
-            if (trace > 0f)
-            {
-                float s = MathF.Sqrt(trace + 1f) * 2f;
-                return new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, 0.25f * s);
-            }
-            if (r.x > u.y && r.x > f.z)
-            {
-                float s = MathF.Sqrt(1f + r.x - u.y - f.z) * 2f;
-                return new Quaternion(0.25f * s, (u.x + r.y) / s, (f.x + r.z) / s, (u.z - f.y) / s);
-            }
-            if (u.y > f.z)
-            {
-                float s = MathF.Sqrt(1f + u.y - r.x - f.z) * 2f;
-                return new Quaternion((u.x + r.y) / s, 0.25f * s, (f.y + u.z) / s, (f.x - r.z) / s);
-            }
-            float t = MathF.Sqrt(1f + f.z - r.x - u.y) * 2f;
-            return new Quaternion((f.x + r.z) / t, (f.y + u.z) / t, 0.25f * t, (r.y - u.x) / t);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
@@ -227,7 +193,6 @@ namespace UnityEngine
         internal const float Rad2Deg = 180f / MathF.PI;
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-        public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => Clamp(value, 0f, 1f);
         public static float Max(float a, float b) => a > b ? a : b;
     }
@@ -237,29 +202,18 @@ namespace UnityEngine
         public float r;
         public float g;
         public float b;
-        public float a;
 
-        public Color(float r, float g, float b, float a = 1f)
+        public Color(float r, float g, float b)
         {
             this.r = r;
             this.g = g;
             this.b = b;
-            this.a = a;
         }
 
         public static Color white => new Color(1f, 1f, 1f);
-        public static Color black => new Color(0f, 0f, 0f);
-        public static Color red => new Color(1f, 0f, 0f);
         public static Color green => new Color(0f, 1f, 0f);
         public static Color blue => new Color(0f, 0f, 1f);
         public static Color cyan => new Color(0f, 1f, 1f);
-
-        public static bool operator ==(Color p, Color q) =>
-            MathF.Abs(p.r - q.r) + MathF.Abs(p.g - q.g) + MathF.Abs(p.b - q.b) + MathF.Abs(p.a - q.a) < 1e-5f;
-        public static bool operator !=(Color p, Color q) => !(p == q);
-
-        public override bool Equals(object o) => o is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
-        public override int GetHashCode() => (r, g, b, a).GetHashCode();
     }
 
     public static class Random
@@ -267,6 +221,5 @@ namespace UnityEngine
         private static readonly System.Random rng = new System.Random();
 
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (max - min) * rng.NextSingle();
     }
 }

@@ -22,29 +22,26 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider == null ? null : collider.transform;
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool isTrigger;
-        public bool enabled = true;
 
-        // The world box: position + center, size; rotation and scale are ignored.
-        internal void Box(out Vector3 min, out Vector3 max)
-        {
-            BoxCollider box = this as BoxCollider;
-            Vector3 c = transform.position + (box != null ? box.center : Vector3.zero);
-            Vector3 h = (box != null ? box.size : Vector3.one) * 0.5f;
-            min = c - h;
-            max = c + h;
-        }
+        internal abstract void Box(out Vector3 min, out Vector3 max);
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
+
+        // The world box: position + center, size; rotation and scale are ignored.
+        internal override void Box(out Vector3 min, out Vector3 max)
+        {
+            min = transform.position + center - size * 0.5f;
+            max = min + size;
+        }
     }
 
     public enum ForceMode
@@ -61,18 +58,10 @@ namespace UnityEngine
         public Vector3 angularVelocity;
         private Vector3 torque;
 
-        // Mass and inertia are 1, so Force acts as Acceleration and Impulse as VelocityChange.
-        public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+        // Mass and inertia are 1; the torque acts for one step.
+        public void AddRelativeTorque(Vector3 torque, ForceMode mode)
         {
-            Vector3 world = transform.rotation * torque;
-            if (mode == ForceMode.Impulse || mode == ForceMode.VelocityChange)
-            {
-                angularVelocity += world;
-            }
-            else
-            {
-                this.torque += world;
-            }
+            this.torque += transform.rotation * torque;
         }
 
         internal void Step(float dt)
@@ -94,13 +83,13 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        private static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 } };
+        private static readonly Dictionary<string, int> layers = new Dictionary<string, int>();
 
         public static int NameToLayer(string layerName)
         {
             if (!layers.TryGetValue(layerName, out int layer))
             {
-                layer = layers.Count + 7;
+                layer = layers.Count + 8;
                 layers[layerName] = layer;
             }
             return layer;
@@ -178,7 +167,7 @@ namespace UnityEngine
         }
 
         private static List<Collider> Colliders() =>
-            Engine.Live().SelectMany(go => go.GetComponents<Collider>()).Where(c => c.enabled).ToList();
+            Engine.Live().SelectMany(go => go.GetComponents<Collider>()).ToList();
 
         private static float Axis(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 

@@ -39,7 +39,7 @@ namespace UnityEngine
         }
 
         public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key ?? "", out object v) && v is string s ? s : defaultValue;
-        public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key ?? "", out object v) && v is int i ? i : defaultValue;
+        public static int GetInt(string key) => Data.TryGetValue(key ?? "", out object v) && v is int i ? i : 0;
         public static bool HasKey(string key) => Data.ContainsKey(key ?? "");
         public static void SetString(string key, string value) => Set(key, value);
         public static void SetInt(string key, int value) => Set(key, value);

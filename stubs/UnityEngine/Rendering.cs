@@ -1,30 +1,13 @@
 // Stand-in for the game engine's scene parts: camera, cursor, light, renderer, material, shader, sprite, text mesh, animator, legacy network types.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in Engine.Live())
-                {
-                    if (go.tag == "MainCamera")
-                    {
-                        foreach (Camera c in go.GetComponents<Camera>())
-                        {
-                            if (c.enabled)
-                            {
-                                return c;
-                            }
-                        }
-                    }
-                }
-                return null;
-            }
-        }
+        public static Camera main =>
+            Engine.Live().Where(g => g.tag == "MainCamera").SelectMany(g => g.GetComponents<Camera>()).FirstOrDefault(c => c.enabled);
 
         // Nothing is drawn, so every viewport point gives the centre's ray.
         public Ray ViewportPointToRay(Vector3 position) => new Ray(transform.position, transform.forward);
@@ -50,21 +33,7 @@ namespace UnityEngine
     {
         private Material shared;
 
-        public Material material
-        {
-            get
-            {
-                if (shared == null)
-                {
-                    shared = new Material(null);
-                }
-                return shared;
-            }
-            set
-            {
-                shared = value;
-            }
-        }
+        public Material material => shared ??= new Material(null);
     }
 
     public class Material : Object
@@ -76,7 +45,6 @@ namespace UnityEngine
         }
 
         public void SetFloat(int nameID, float value) => floats[nameID] = value;
-        public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
         public float GetFloat(int nameID) => floats.TryGetValue(nameID, out float value) ? value : 0f;
     }
 

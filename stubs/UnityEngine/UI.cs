@@ -1,5 +1,4 @@
 // Stand-in for the game engine's UI widgets and UnityEvent: state only, nothing drawn.
-using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -9,18 +8,10 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        private readonly List<UnityAction> calls = new List<UnityAction>();
+        private UnityAction calls;
 
-        public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in calls.ToArray())
-            {
-                call();
-            }
-        }
+        public void AddListener(UnityAction call) => calls += call;
+        public void Invoke() => calls?.Invoke();
     }
 }
 
@@ -29,7 +20,7 @@ namespace UnityEngine.UI
     public class Text : MonoBehaviour
     {
         public string text = "";
-        public Color color = Color.white;
+        public Color color;
     }
 
     public class Image : MonoBehaviour
@@ -45,12 +36,8 @@ namespace UnityEngine.UI
 
     public class Button : MonoBehaviour, IPointerClickHandler
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
         public bool interactable = true;
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public UnityEvent onClick = new UnityEvent();
 
         public void OnPointerClick(PointerEventData eventData)
         {
