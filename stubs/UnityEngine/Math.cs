@@ -221,5 +221,7 @@ namespace UnityEngine
         private static readonly System.Random rng = new System.Random();
 
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
+
+        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 }
