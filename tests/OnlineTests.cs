@@ -115,11 +115,12 @@ public class OnlineTests : IDisposable
         Assert.NotNull(GameObject.Find("EnemyPanel/3|5/2"));
         Assert.Null(GameObject.Find("EnemyPanel/0|5/2"));
 
-        // Deploy waits for the other player (the timer still counting down); with both deployed both go on
-        // to the battle with the moved pieces.
-        string waiting = one.Do("point Deploy", "click", "wait 1");
+        // Player one's time runs out: that deploys it, and it waits for the other player; with both
+        // deployed both go on to the battle with the moved pieces.
+        GameObject.Find("Player").GetComponent<PunTurnManager>().TurnDuration = 0f;
+        string waiting = one.Do("wait 1");
         Assert.Contains("scene DragNDrop", waiting);
-        Assert.True(Number(waiting, "Player") < started);
+        Assert.Contains("text Player: 0.0", waiting);
         two.Do("point Deploy", "click");
         string board = Wait(true, @"BlackPrivate\S* at 3,5");
         Assert.Contains("WhitePrivate(Clone) at 3,2", board);
