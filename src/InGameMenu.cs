@@ -40,7 +40,7 @@ public class InGameMenu : MonoBehaviour
     {
         if (Input.GetKeyDown(InputComponents.B_Key()))
         {
-            Close(menu, range);
+            OnBButtonDown(null);
         }
     }
 

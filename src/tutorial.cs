@@ -120,7 +120,7 @@ public class tutorial : MonoBehaviour {
     /// <summary>
     /// checkbutton runs before and after the change: the first call replays the current page, the
     /// second switches to the new one. page is not bounded here. Past 26 or below 0, the label
-    /// changes but checkbutton changes nothing.
+    /// changes but no slide does.
     /// </summary>
     public void changepagenext(int changeslide)
     {
@@ -159,9 +159,10 @@ public class tutorial : MonoBehaviour {
 
     void checkbutton()
     {
-        // Only pages 0, 1, 25 and 26 change the buttons: prev hides at 0 and shows at 1, next
-        // shows at 25 and hides at 26. Button visibility is right only when paging moves one page
-        // at a time through those pages.
+        // Prev shows on every page past 0 and next on every page before 26, also after simula
+        // jumps to a page; the cases for pages 0, 1, 25 and 26 set the same again.
+        prev.gameObject.SetActive(page > 0);
+        next.gameObject.SetActive(page < 26);
         switch (page)
         {
             case 0:

@@ -194,12 +194,15 @@ public class BoardTests
             p.Do(commands);
             return (GameObject.Find("Continue") ? "menu " : "") + (GameObject.Find("A_Key") ? "mapping " : "") + (walk.enabled ? "walking" : "still");
         }
-        Assert.Equal("walking", State());
+        Assert.Equal("walking", State("axis JoystickYAxis 1", "wait 0.2", "axis JoystickYAxis 0"));
+        Assert.True(Camera.main.transform.position - walk.transform.position == new Vector3(0, 1.5f, 0));
         Assert.Equal("menu still", State("press B"));
         Assert.Equal("walking", State("press B"));
         Assert.Equal("menu still", State("press B"));
         Assert.Equal("walking", State("point Continue", "click"));
         Assert.Equal("mapping still", State("press B", "point Option", "click"));
+        Assert.Equal("menu still", State("press B"));
+        Assert.Equal("mapping still", State("point Option", "click"));
         Assert.Equal("menu still", State("point Proceed", "click"));
         p.Do("point Quit", "click");
         Assert.Equal("LoadingSceneSingle MAINMENU", Until(p, "MAINMENU"));

@@ -178,9 +178,10 @@ public class MenuTests
     private static void AssertPage(tutorial tut, string shown, int page)
     {
         Assert.Contains("text Pages: " + page + Environment.NewLine, shown);
-        Assert.Same(tut.WALLList[page], tut.GetComponent<Image>().sprite);
+        Assert.Contains("image tutor: Page" + page + Environment.NewLine, shown);
         Assert.Equal(new[] { "director Slide" + page + ": Playing" }, shown.Split(Environment.NewLine).Where(l => l.StartsWith("director Slide")));
         Assert.Equal(page < 26, GameObject.Find("Next") != null);
+        Assert.Equal(page > 0, GameObject.Find("Previous") != null);
     }
 
     [Fact]
@@ -190,13 +191,12 @@ public class MenuTests
         p.Do("point HowTo", "click");
         var tut = GameObject.Find("tutor").GetComponent<tutorial>();
         AssertPage(tut, p.Do("point Next", "click"), 1);
-        Assert.NotNull(GameObject.Find("Previous"));
         AssertPage(tut, p.Do("point Previous", "click"), 0);
-        Assert.Null(GameObject.Find("Previous"));
         AssertPage(tut, p.Do("point Slide5", "click"), 5);
         AssertPage(tut, p.Do("point Next", "click"), 6);
         for (int page = 7; page < 26; page++)
             p.Do("click");
         AssertPage(tut, p.Do("click"), 26);
+        AssertPage(tut, p.Do("point Slide5", "click"), 5);
     }
 }

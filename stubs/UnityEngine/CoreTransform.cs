@@ -13,10 +13,26 @@ namespace UnityEngine
         {
         }
 
-        public Vector3 position { get; set; }
+        private Vector3 worldPosition;
+
+        // Moving a parent moves its children by as much; turning it leaves them as they are.
+        public Vector3 position
+        {
+            get => worldPosition;
+            set
+            {
+                Vector3 by = value - worldPosition;
+                worldPosition = value;
+                foreach (Transform child in children)
+                {
+                    child.position += by;
+                }
+            }
+        }
+
         public Quaternion rotation { get; set; } = Quaternion.identity;
 
-        // Parents do not move their children, so local rotation is the world rotation.
+        // Parents do not turn their children, so local rotation is the world rotation.
         public Quaternion localRotation => rotation;
 
         public Vector3 eulerAngles
