@@ -74,7 +74,10 @@ public class Commands
                     Frame();
                 break;
             case "show":
-                Show();
+                if (rest == "")
+                    Show();
+                else
+                    ShowObject(rest);
                 break;
             case "quit":
                 return false;
@@ -121,8 +124,30 @@ public class Commands
                 output.WriteLine("animator " + a.name + ": " + Host.AnimatorState(a));
         foreach (var d in UnityEngine.Object.FindObjectsOfType<PlayableDirector>())
             output.WriteLine("director " + d.name + ": " + d.state);
+        output.WriteLine("cursor " + Cursor.lockState);
         output.Flush();
     }
+
+    // One active object: its position, its rotation (euler angles) and its Image's colour.
+    private void ShowObject(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        if (go == null)
+        {
+            output.WriteLine("no active object " + name);
+            return;
+        }
+        Vector3 p = go.transform.position, r = go.transform.eulerAngles;
+        string line = "object " + name + " at " + Two(p.x, p.y, p.z) + " rotation " + Two(r.x, r.y, r.z);
+        Image image = go.GetComponent<Image>();
+        if (image != null)
+            line += " colour " + Two(image.color.r, image.color.g, image.color.b);
+        output.WriteLine(line);
+        output.Flush();
+    }
+
+    private static string Two(params float[] values) =>
+        string.Join(",", Array.ConvertAll(values, v => (Math.Round(v, 2) + 0.0).ToString("0.00", CultureInfo.InvariantCulture)));
 
     private static string Flat(string text) => (text ?? "").Replace("\r", "").Replace("\n", " / ");
 }

@@ -9,6 +9,8 @@ public static class Program
     public static void Main(string[] args)
     {
         Scenes.Register();
+        // CONTROLLERS: the connected controllers' names, separated by commas (default none).
+        Host.JoystickNames = (Environment.GetEnvironmentVariable("CONTROLLERS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
         Host.LoadScene(args.Length > 0 ? args[0] : Scenes.First);
         var lines = new BlockingCollection<string>();
         new Thread(() =>

@@ -151,7 +151,7 @@ static partial class Scenes
         var rankUi = Build.Obj("UISCRIPTS");
         rankUi.AddComponent<Image>();
         var uiScripts = rankUi.AddComponent<UISCRIPTS>();
-        uiScripts.changeRank = new Sprite();
+        uiScripts.changeRank = new Sprite { name = Ranks[0] };
         uiScripts.UIstate = rankUi.AddComponent<PlayableDirector>();
 
         var menu = Build.Obj("InGameMenu").AddComponent<InGameMenu>();

@@ -78,7 +78,7 @@ static partial class Scenes
             var slide = Build.Obj("Slide" + i, tutor, i == 0);
             tut.Playable_UI_List.Add(slide);
             tut.PDForUI.Add(slide.AddComponent<PlayableDirector>());
-            tut.WALLList.Add(new Sprite());
+            tut.WALLList.Add(new Sprite { name = "Page" + i });
         }
         tut.Playable_UI_Object = tut.Playable_UI_List[0];
     }
