@@ -133,10 +133,14 @@ public class PlayManager : Photon.PunBehaviour {
         else
         {
             GetPiecesToSpawn(mySpawnPieces, myPanel);
-            GetPiecesToSpawn(enemyPieces, enemyPanel);
             DisableMypanel();
             Player.Instance.Ready();
         }
+    }
+
+    public void GetEnemyPiecesToSpawn()
+    {
+        GetPiecesToSpawn(enemyPieces, enemyPanel);
     }
 
     public void Quit()

@@ -138,6 +138,7 @@ public class Player : Photon.PunBehaviour,IPunTurnManagerCallbacks
     public void OnTurnCompleted(int turn)
     {
         Debug.Log("turn completed");
+        PlayManager.Instance.GetEnemyPiecesToSpawn();
         PhotonNetwork.automaticallySyncScene = true;
         SceneLoaderManager.Instance.MoveToNextScene(false);
         if (PhotonNetwork.isMasterClient)

@@ -108,20 +108,15 @@ public class OnlineTests : IDisposable
         float started = Number(one.Show(), "Player");
         Assert.InRange(started, 170f, 180f);
 
-        // Each player moves a private in their own panel; player one's enemy panel follows player two's move.
-        one.Do("point MyPanel/0|2/2", "press J", "point MyPanel/3|2", "press J");
+        // Each player moves a private in their own panel, player one deploys; its enemy panel follows player two's move.
+        one.Do("point MyPanel/0|2/2", "press J", "point MyPanel/3|2", "press J", "point Deploy", "click");
         two.Do("point MyPanel/0|5/2", "press J", "point MyPanel/3|5", "press J");
         Until(() => GameObject.Find("EnemyPanel/3|5/2") != null);
         Assert.NotNull(GameObject.Find("EnemyPanel/3|5/2"));
         Assert.Null(GameObject.Find("EnemyPanel/0|5/2"));
 
-        // Player one's time runs out: that deploys it, and it waits for the other player; with both
-        // deployed both go on to the battle with the moved pieces.
-        GameObject.Find("Player").GetComponent<PunTurnManager>().TurnDuration = 0f;
-        string waiting = one.Do("wait 1");
-        Assert.Contains("scene DragNDrop", waiting);
-        Assert.Contains("text Player: 0.0", waiting);
-        two.Do("point Deploy", "click");
+        // The turn's time runs out for both: that deploys player two; both go on to the battle with the moved pieces.
+        PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { ["TStart"] = PhotonNetwork.ServerTimestamp - 180000 });
         string board = Wait(true, @"BlackPrivate\S* at 3,5");
         Assert.Contains("WhitePrivate(Clone) at 3,2", board);
         board = Wait(false, @"BlackPrivate\S* at 3,2");
