@@ -167,7 +167,8 @@ public class Player : Photon.PunBehaviour,IPunTurnManagerCallbacks
 
     public void OnTurnTimeEnds(int turn)
     {
-        PlayManager.Instance.Deploy();
+        if (!turnManager.IsFinishedByMe)
+            PlayManager.Instance.Deploy();
     }
 
     public void Ready()

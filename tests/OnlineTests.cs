@@ -115,10 +115,12 @@ public class OnlineTests : IDisposable
         Assert.NotNull(GameObject.Find("EnemyPanel/3|5/2"));
         Assert.Null(GameObject.Find("EnemyPanel/0|5/2"));
 
-        // The turn's time runs out for both: that deploys player two; both go on to the battle with the moved pieces.
+        // The turn's time runs out for both: that deploys player two, not player one again; both go on to the
+        // battle with the moved pieces, 21 a side.
         PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { ["TStart"] = PhotonNetwork.ServerTimestamp - 180000 });
         string board = Wait(true, @"BlackPrivate\S* at 3,5");
         Assert.Contains("WhitePrivate(Clone) at 3,2", board);
+        Assert.Equal(42, Regex.Matches(board, "^piece ", RegexOptions.Multiline).Count);
         board = Wait(false, @"BlackPrivate\S* at 3,2");
         Assert.Contains("WhitePrivate(Clone) at 3,5", board);
     }

@@ -60,6 +60,8 @@ public class PunTurnManager : Photon.PunBehaviour
 
     public bool IsOver => RemainingSecondsInTurn <= 0f;
 
+    public bool IsFinishedByMe => Turn > 0 && PhotonNetwork.player.GetFinishedTurn() == Turn;
+
     public void BeginTurn()
     {
         Turn = Turn + 1;
@@ -69,7 +71,7 @@ public class PunTurnManager : Photon.PunBehaviour
     // after which the sender has no more moves in it.
     public void SendMove(object move, bool finished)
     {
-        if (Turn > 0 && PhotonNetwork.player.GetFinishedTurn() == Turn)
+        if (IsFinishedByMe)
         {
             Debug.LogError("SendMove refused: turn " + Turn + " is finished by this player");
             return;
