@@ -92,7 +92,7 @@ public class UIHandler : MonoBehaviour
             UIToggle.gameObject.SetActive(false);
         }
         Change = Turntable.GetComponent<Text>();
-        Change.text = "Your Turn";
+        Change.text = thisTeam ? "Your Turn" : "Enemy Turn";
 
         turnText.text = turn.ToString();
 

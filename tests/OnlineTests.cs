@@ -135,6 +135,7 @@ public class OnlineTests : IDisposable
         Assert.Contains("WhitePrivate(Clone) at 4,2", board);
         board = Wait(false, @"BlackPrivate\S* at 4,2");
         Assert.Contains("WhitePrivate(Clone) at 4,5", board);
+        Assert.Contains("text Turntable: Enemy Turn", board);
         Wait(true, "text Time: 0:[3-9]$");
 
         // Both finished the deployment's turn: no move until PreGameTimer begins the battle's first turn.
