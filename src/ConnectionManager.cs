@@ -137,7 +137,7 @@ public class ConnectionManager : Photon.PunBehaviour {
         }
     }
 
-    void OnPlayerDisconnected(NetworkPlayer player)
+    public override void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer)
     {
         isConnecting = false;
         Destroy(gameObject);

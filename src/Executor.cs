@@ -91,7 +91,7 @@ public class Executor : Photon.PunBehaviour, IPunTurnManagerCallbacks {
         LogFeedback("<Color=Green>OnJoinedRoom</Color>: Joined a room \n Player(s) in the room: " + PhotonNetwork.room.PlayerCount);
     }
 
-    void OnPlayerConnected(NetworkPlayer player)
+    public override void OnPhotonPlayerConnected(PhotonPlayer newPlayer)
     {
         LogFeedback("<Color=Green>OnJoinedRoom</Color>: Joined a room \n Player(s) in the room: " + PhotonNetwork.room.PlayerCount);
     }

@@ -256,7 +256,7 @@ public class MultiplayerManager : Photon.PunBehaviour
         }
     }
 
-    private void OnPlayerDisconnected(NetworkPlayer player)
+    public override void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer)
     {
         if (isChangedScene)
         {

@@ -205,7 +205,7 @@ public class PlayManager : Photon.PunBehaviour {
         }
     }
 
-    void OnPlayerDisconnected(NetworkPlayer player)
+    public override void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer)
     {
         Destroy(gameObject);
         if (!SceneLoaderManager.Instance.IsSceneListNull())

@@ -163,10 +163,13 @@ public class OnlineTests : IDisposable
         Wait(true, @"BlackPrivate\S* at 4,4");
         Wait(false, @"WhitePrivate\S* at 4,4");
 
-        // Player two quits the game: both end at the main menu.
+        // Player two quits the game: both end at the main menu; player one's next game shows the connection again.
         two.Do("press K", "point Quit", "click");
         Wait(false, "scene MAINMENU");
         Wait(true, "scene MAINMENU");
+        Lobby(true);
+        one.Do("point CreateRoom", "click");
+        Wait(true, "ConnectionStatus: Joined$");
     }
 
     // Player one makes a room; player two asks to join any room.

@@ -1,4 +1,4 @@
-// Stand-in for the game engine's scene parts: camera, cursor, light, renderer, material, shader, sprite, text mesh, animator, legacy network types.
+// Stand-in for the game engine's scene parts: camera, cursor, light, renderer, material, shader, sprite, text mesh, animator, the legacy network error.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -81,10 +81,6 @@ namespace UnityEngine
 
         public void Play(string stateName) => last = stateName;
         public void SetTrigger(string name) => last = name;
-    }
-
-    public struct NetworkPlayer
-    {
     }
 
     public enum NetworkConnectionError
