@@ -133,10 +133,14 @@ public class PlayManager : Photon.PunBehaviour {
         else
         {
             GetPiecesToSpawn(mySpawnPieces, myPanel);
-            GetPiecesToSpawn(enemyPieces, enemyPanel);
             DisableMypanel();
             Player.Instance.Ready();
         }
+    }
+
+    public void GetEnemyPiecesToSpawn()
+    {
+        GetPiecesToSpawn(enemyPieces, enemyPanel);
     }
 
     public void Quit()
@@ -201,7 +205,7 @@ public class PlayManager : Photon.PunBehaviour {
         }
     }
 
-    void OnPlayerDisconnected(NetworkPlayer player)
+    public override void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer)
     {
         Destroy(gameObject);
         if (!SceneLoaderManager.Instance.IsSceneListNull())

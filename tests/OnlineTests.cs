@@ -108,22 +108,19 @@ public class OnlineTests : IDisposable
         float started = Number(one.Show(), "Player");
         Assert.InRange(started, 170f, 180f);
 
-        // Each player moves a private in their own panel; player one's enemy panel follows player two's move.
-        one.Do("point MyPanel/0|2/2", "press J", "point MyPanel/3|2", "press J");
+        // Each player moves a private in their own panel, player one deploys; its enemy panel follows player two's move.
+        one.Do("point MyPanel/0|2/2", "press J", "point MyPanel/3|2", "press J", "point Deploy", "click");
         two.Do("point MyPanel/0|5/2", "press J", "point MyPanel/3|5", "press J");
         Until(() => GameObject.Find("EnemyPanel/3|5/2") != null);
         Assert.NotNull(GameObject.Find("EnemyPanel/3|5/2"));
         Assert.Null(GameObject.Find("EnemyPanel/0|5/2"));
 
-        // Player one's time runs out: that deploys it, and it waits for the other player; with both
-        // deployed both go on to the battle with the moved pieces.
-        GameObject.Find("Player").GetComponent<PunTurnManager>().TurnDuration = 0f;
-        string waiting = one.Do("wait 1");
-        Assert.Contains("scene DragNDrop", waiting);
-        Assert.Contains("text Player: 0.0", waiting);
-        two.Do("point Deploy", "click");
+        // The turn's time runs out for both: that deploys player two, not player one again; both go on to the
+        // battle with the moved pieces, 21 a side.
+        PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { ["TStart"] = PhotonNetwork.ServerTimestamp - 180000 });
         string board = Wait(true, @"BlackPrivate\S* at 3,5");
         Assert.Contains("WhitePrivate(Clone) at 3,2", board);
+        Assert.Equal(42, Regex.Matches(board, "^piece ", RegexOptions.Multiline).Count);
         board = Wait(false, @"BlackPrivate\S* at 3,2");
         Assert.Contains("WhitePrivate(Clone) at 3,5", board);
     }
@@ -138,6 +135,7 @@ public class OnlineTests : IDisposable
         Assert.Contains("WhitePrivate(Clone) at 4,2", board);
         board = Wait(false, @"BlackPrivate\S* at 4,2");
         Assert.Contains("WhitePrivate(Clone) at 4,5", board);
+        Assert.Contains("text Turntable: Enemy Turn", board);
         Wait(true, "text Time: 0:[3-9]$");
 
         // Both finished the deployment's turn: no move until PreGameTimer begins the battle's first turn.
@@ -165,10 +163,13 @@ public class OnlineTests : IDisposable
         Wait(true, @"BlackPrivate\S* at 4,4");
         Wait(false, @"WhitePrivate\S* at 4,4");
 
-        // Player two quits the game: both end at the main menu.
+        // Player two quits the game: both end at the main menu; player one's next game shows the connection again.
         two.Do("press K", "point Quit", "click");
         Wait(false, "scene MAINMENU");
         Wait(true, "scene MAINMENU");
+        Lobby(true);
+        one.Do("point CreateRoom", "click");
+        Wait(true, "ConnectionStatus: Joined$");
     }
 
     // Player one makes a room; player two asks to join any room.
