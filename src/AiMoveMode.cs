@@ -7,7 +7,7 @@ public class AiMoveMode : AiPlayer, IMoveMode
     private bool _isValid;
     private GameObject _selectedObject;
 
-    protected void PickPiece() => _selectedObject = AiPlayer.Instance.ActiveList[Random.Range(0, AiPlayer.Instance.ActiveList.Count - 1)];
+    protected void PickPiece() => _selectedObject = AiPlayer.Instance.ActiveList[Random.Range(0, AiPlayer.Instance.ActiveList.Count)];
 
     public void AttackMove()
     {
@@ -113,11 +113,11 @@ public class AiMoveMode : AiPlayer, IMoveMode
 
         if (_isValid == true)
         {
-            int multiplyRand = Random.Range(1, moveDictionary.Count);
+            int multiplyRand = Random.Range(1, moveDictionary.Count + 1);
             AISelectPiece();
             AIMovePiece(moveDictionary[multiplyRand].ValueX, moveDictionary[multiplyRand].ValueY);
         }
-        else
+        else if (AiPlayer.Instance.ActiveList.Any(piece => Manager.ArmyPieces[(int)piece.transform.position.x, (int)piece.transform.position.z].PossibleMoves().Cast<bool>().Contains(true)))
         {
             NormalMove();
         }

@@ -8,7 +8,7 @@ public class DeletePlayerPrefs : MonoBehaviour
 
     public TextMesh log;
 
-    private string id;
+    private string id = "MAPSTART";
 
     public void clickbutton()
     {

@@ -65,13 +65,15 @@ public class Flag : GamePieces
         if (name == pieceThatMoved.name)
         {
             _isGoalReached = (int)pieceThatMoved.transform.position.z == reachGoal ? true : false;
+            if (!_isGoalReached)
+                _turnSurvived = 0;
             Debug.Log("is goal reached: " + _isGoalReached + " team: " + isWhite);
         }
 
         if (_isGoalReached == true)
         {
             _turnSurvived++;
-            if (_turnSurvived >= 2)
+            if (_turnSurvived == 2)
             {
                 Debug.Log("flag reached goal: " + isWhite);
                 if (OnFlagReachedGoal != null)

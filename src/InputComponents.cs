@@ -11,7 +11,7 @@ public class InputComponents : MonoBehaviour
 
     public static bool isPlayerPrefsNull = false;
 
-    public InputComponents()
+    private void Awake()
     {
         Init();
     }

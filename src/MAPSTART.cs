@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 public class MAPSTART : MonoBehaviour {
     public Button pindutan;
-    string id;
+    string id = "MAPSTART";
 
     /// <summary>
     /// If pindot has stored 1 under this key, the scene skips straight to TESTMODEL.

@@ -9,7 +9,7 @@ public class raycasthit : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Casts forward up to 1000 units and fires FLAGMOVEMENT on the Animator that is hit.
+	/// Casts forward up to 1000 units and fires FLAGMOVEMENT on the Animator that is hit, if any.
 	/// </summary>
 	void OnTriggerStay()
 	{
@@ -17,9 +17,11 @@ public class raycasthit : MonoBehaviour {
 	  Ray ray = new Ray(transform.position,transform.forward);
 	  RaycastHit hit;
 	  
-	  Physics.Raycast(ray,out hit,1000);
+	  if (!Physics.Raycast(ray,out hit,1000))
+	    return;
 	  anim = hit.collider.GetComponent<Animator>();
-	  anim.SetTrigger("FLAGMOVEMENT");
+	  if (anim != null)
+	    anim.SetTrigger("FLAGMOVEMENT");
 
 	}
 	

@@ -162,12 +162,15 @@ public class BoardTests
         Assert.Equal("Your Turn 3 2 2", Text(shown, "Turntable") + " " + Text(shown, "Turn") + " " + Text(shown, "Moves") + " " + Text(shown, "PiecesLeft"));
     }
 
-    // A captured flag, or a flag on the far row that survives the next move, ends the game; OK goes on.
+    // A captured flag, or a flag on the far row that survives the next move, ends the game once; a flag that
+    // leaves the far row counts again when it comes back; OK goes on.
     [Theory]
     [InlineData("0|4|6", "0|4|7 2|0|7", "4,6>4,7", "Congratulations!! You Win!", "BlackPrivate 0,7 WhiteFlag 4,7")]
     [InlineData("0|4|6", "2|4|7", "4,6>4,7", "You Lose", "BlackPrivate 4,7")]
     [InlineData("0|4|6", "2|0|7", "4,6>4,7 0,7>0,6", "Congratulations!! You Win!", "BlackPrivate 0,6 WhiteFlag 4,7")]
     [InlineData("0|4|6", "2|3|7", "4,6>4,7 3,7>4,7", "You Lose", "BlackPrivate 4,7")]
+    [InlineData("0|4|6", "2|3|7", "4,6>4,7 4,7>4,6 4,6>4,7 3,7>4,7", "You Lose", "BlackPrivate 4,7")]
+    [InlineData("0|4|6", "2|0|7", "4,6>4,7 0,7>0,6 0,6>0,5", "Congratulations!! You Win!", "BlackPrivate 0,5 WhiteFlag 4,7")]
     [InlineData("2|8|0", "0|4|1", "8,0>8,1 4,1>4,0 8,1>8,2", "You Lose", "BlackFlag 4,0 WhitePrivate 8,2")]
     public void Job09_GameEnd_FlagCapturedOrHome_NotificationAndOk(string mine, string enemy, string walks, string message, string pieces)
     {

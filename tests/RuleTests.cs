@@ -89,6 +89,23 @@ public class RuleTests
         Assert.Contains(Pieces(shown), cells.Split(' ').Select(c => "Black5StarGeneral " + c + (c == "4,3" ? "" : " WhitePrivate 4,3")));
     }
 
+    // The AI's normal move picks any of its pieces, the last in its list too.
+    [Fact]
+    public void Ai_PicksEachOfItsPieces()
+    {
+        Battle("0|4|0", "2|0|7 2|8|7", ai: false);
+        var board = GameBoardManager.Instance;
+        var picked = new HashSet<int>();
+        for (int i = 0; i < 20; i++)
+        {
+            board.ChangeTurn();
+            new AiMoveMode().NormalMove();
+            picked.Add(board.SelectedPiece.CurrentX);
+            board.StopCoroutine();
+        }
+        Assert.Equal(new[] { 0, 8 }, picked.OrderBy(x => x));
+    }
+
     // Selecting and placing in DragNDrop, seen in the spawn lists ("index|x|y") that Deploy makes of the cells
     // 1|0 (the 4-star general), 4|0 (the flag) and 5|0 (empty).
     [Theory]

@@ -13,8 +13,9 @@ public class SmallScriptTests
     private static string Logged(Play p, params string[] commands)
     {
         var log = new StringWriter();
-        TextWriter stdout = Console.Out;
+        TextWriter stdout = Console.Out, stderr = Console.Error;
         Console.SetOut(log);
+        Console.SetError(log);
         try
         {
             p.Do(commands);
@@ -22,6 +23,7 @@ public class SmallScriptTests
         finally
         {
             Console.SetOut(stdout);
+            Console.SetError(stderr);
         }
         return log.ToString();
     }
@@ -73,7 +75,14 @@ public class SmallScriptTests
     [Fact]
     public void Job16_Raycasthit_StayingTriggerMovesTheFlagAhead()
     {
-        Assert.Contains("animator FlagPole: FLAGMOVEMENT", new Play("SANDBOX").Do("wait 0.05"));
+        var p = new Play("SANDBOX");
+        Assert.Contains("animator FlagPole: FLAGMOVEMENT", p.Do("wait 0.05"));
+
+        // Something ahead with no Animator, then nothing ahead: the trigger stays with no error.
+        UnityEngine.Object.DestroyImmediate(GameObject.Find("FlagPole").GetComponent<Animator>());
+        Assert.DoesNotContain("Exception", Logged(p, "wait 0.05"));
+        GameObject.Find("FlagPole").SetActive(false);
+        Assert.DoesNotContain("Exception", Logged(p, "wait 0.05"));
     }
 
     [Fact]
