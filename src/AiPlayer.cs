@@ -30,6 +30,8 @@ public class AiPlayer : BasePlayer
     private void OnDestroy()
     {
         OnAllSummon -= OnAllSummoned;
+        Flag.OnFlagCaptured -= OnFlagCapturedAndReachedGoal;
+        Flag.OnFlagReachedGoal -= OnFlagCapturedAndReachedGoal;
     }
     private void OnAllSummoned()
     {

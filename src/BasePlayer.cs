@@ -52,7 +52,7 @@ public abstract class BasePlayer : MonoBehaviour
         Debug.Log(index + " <index " + x + " <x  " + y + " <y " + isTeamWhite + " <team");
 
         Quaternion rotValue = isTeamWhite ? Quaternion.identity : Quaternion.Euler(0, 180, 0);
-        GameObject newGO = Instantiate(_prefabList[index], Manager.GetTileCenter(x, y), Quaternion.identity);
+        GameObject newGO = Instantiate(_prefabList[index], Manager.GetTileCenter(x, y), rotValue);
         newGO.transform.SetParent(parent);
         Manager.ArmyPieces[x, y] = newGO.GetComponent<GamePieces>();
         Manager.ArmyPieces[x, y].SetPosition(x, y);

@@ -15,6 +15,7 @@ public class ButtonRotation : MonoBehaviour,IPointerEnterHandler,IPointerExitHan
     }
     public void OnPointerEnter(PointerEventData eventData)
     {
+        StopAllCoroutines();
         StartCoroutine("FaceCamera");
     }
 

@@ -60,8 +60,7 @@ public class ConnectionManager : Photon.PunBehaviour {
         if (PhotonNetwork.connected)
         {
             LogFeedback("Connected to Photon Server. Now joining random room...");
-            PhotonNetwork.JoinRandomRoom();
-            PhotonNetwork.JoinRandomRoom(null, 2);
+            PhotonNetwork.JoinRandomRoom(null, maxPlayerPerRoom);
         }
         else
         {

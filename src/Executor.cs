@@ -40,8 +40,7 @@ public class Executor : Photon.PunBehaviour, IPunTurnManagerCallbacks {
         if (PhotonNetwork.connected)
         {
             LogFeedback("Connected to Photon Server. Now joining random room...");
-            PhotonNetwork.JoinRandomRoom();
-            PhotonNetwork.JoinRandomRoom(null, 2);
+            PhotonNetwork.JoinRandomRoom(null, maxPlayerPerRoom);
         }
         else
         {

@@ -40,7 +40,7 @@ public class GameTimer : MonoBehaviour
     private string timeFormat()
     {
         TimeSpan ts = TimeSpan.FromSeconds(ElapsedTimeInTurn);
-        return string.Format("{0}:{1}", (int)ts.TotalMinutes, ts.Seconds);
+        return string.Format("{0}:{1:00}", (int)ts.TotalMinutes, ts.Seconds);
     }
 
     public void ResetTimer()

@@ -71,7 +71,7 @@ public class Mapping : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler,IP
         if (selectedGameObject != null)
         {
             Event e = Event.current;
-            if (e.isKey)
+            if (e.isKey && e.keyCode != KeyCode.None)
             {
                 LogtextFeed(e.keyCode);
                 InputComponents.SetCodeKey(selectedGameObject.name,e.keyCode);

@@ -52,6 +52,7 @@ public class MovingCanvas : MonoBehaviour , IPointerEnterHandler , IPointerExitH
     {
         Debug.Log("nagexit");
         canStop = false;
+        StopCoroutine("FollowPlayer");
         StartCoroutine("FollowPlayer");
     }
 

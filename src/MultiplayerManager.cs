@@ -184,9 +184,7 @@ public class MultiplayerManager : Photon.PunBehaviour
 
     public void JoinRandom()
     {
-        PhotonNetwork.JoinRandomRoom();
-
-        PhotonNetwork.JoinRandomRoom(null, 2);
+        PhotonNetwork.JoinRandomRoom(null, _maxPlayers);
     }
 
     public void JoinRoom(RoomInfo room)

@@ -155,7 +155,8 @@ public class PlayManager : Photon.PunBehaviour {
             PhotonNetwork.Disconnect();
         }
         Destroy(gameObject);
-        SceneLoaderManager.Instance.Reset();
+        if (SceneLoaderManager.Instance != null)
+            SceneLoaderManager.Instance.Reset();
     }
 
     private void DisableMypanel()

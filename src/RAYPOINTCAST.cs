@@ -14,7 +14,7 @@ public class RAYPOINTCAST : MonoBehaviour
 	void Update ()
     {
        
-        if (Input.GetButton("Fire2"))
+        if (Input.GetButton("Fire2") && Input.touchCount > 0)
         {
             Input.GetTouch(0);
         }

@@ -129,6 +129,7 @@ public class UIHandler : MonoBehaviour
     private void OnTurnChanged(bool currentTurn)
     {
         turn++;
+        startTurnTime = Environment.TickCount;
         playerturnn.SetActive(false);
         if (thisTeam == currentTurn)
         {
@@ -173,7 +174,7 @@ public class UIHandler : MonoBehaviour
     private string TimeFormat(float basedSeconds)
     {
         TimeSpan timeSpan = TimeSpan.FromSeconds(basedSeconds);
-        return string.Format("{0}:{1}", (int)timeSpan.TotalMinutes, timeSpan.Seconds);
+        return string.Format("{0}:{1:00}", (int)timeSpan.TotalMinutes, timeSpan.Seconds);
     }
     IEnumerator SingleUpdatedFunction()
     {

@@ -16,7 +16,7 @@ public class hideifnotused : MonoBehaviour {
 	private float timeamount = 2.0f;
 	// Use this for initialization
 	void Start () {
-		test = Hidethisifnotused.ToString ();//add each new things that need to hide
+		test = Hidethisifnotused.name;//add each new things that need to hide
 		Hiddenobject = GameObject.Find (test);
 		// Image and Text must each carry an Animator, or Update throws on every frame.
 		anim = Image.GetComponent<Animator>();
@@ -38,6 +38,7 @@ public class hideifnotused : MonoBehaviour {
 			}
 		}
 		else {
+			time = timeamount;
             anim1.Play("loadingtextActive");
             anim.Play("loadingcircle");
 		}

@@ -136,7 +136,7 @@ public class OnlineTests : IDisposable
         board = Wait(false, @"BlackPrivate\S* at 4,2");
         Assert.Contains("WhitePrivate(Clone) at 4,5", board);
         Assert.Contains("text Turntable: Enemy Turn", board);
-        Wait(true, "text Time: 0:[3-9]$");
+        Wait(true, "text Time: 0:0[3-9]$");
 
         // Both finished the deployment's turn: no move until PreGameTimer begins the battle's first turn.
         one.Do("look 4.5 2.5", "press J", "wait 0.5");
@@ -148,7 +148,7 @@ public class OnlineTests : IDisposable
         Until(() => GameBoardManager.Instance.SelectedPiece != null);
         Assert.Equal("Private", GameBoardManager.Instance.SelectedPiece.tag);
         one.Do("look 4.5 3.5", "press J");
-        Wait(true, "text Time: 0:[01]$");
+        Wait(true, "text Time: 0:0[01]$");
         Wait(false, @"BlackPrivate\S* at 4,3");
         board = Wait(true, "text Turn: 2$");
         Assert.Contains("WhitePrivate(Clone) at 4,3", board);

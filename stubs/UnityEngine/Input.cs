@@ -81,6 +81,8 @@ namespace UnityEngine
         public static bool GetButtonDown(string buttonName) => buttons.Down(buttonName);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
         public static string[] GetJoystickNames() => Host.JoystickNames;
+        // The host has no touch screen: no touches.
+        public static int touchCount => 0;
         public static Touch GetTouch(int index) => default;
     }
 }
