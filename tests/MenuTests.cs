@@ -24,6 +24,7 @@ public class MenuTests
         var p = new Play("SETUP", AllKeys);
         Assert.StartsWith("scene SETUP", p.Show());
         Assert.StartsWith("scene TESTMODEL", p.Do("point Start", "click"));
+        Assert.Contains("\"MAPSTART\":1", SavedPrefs());
         Assert.StartsWith("scene MAINMENU", p.Do("wait 0.05"));
 
         p = new Play("SETUP", SavedPrefs());
@@ -55,6 +56,7 @@ public class MenuTests
         p.Do("point Reset", "click");
         Assert.Equal("None None None None", Bindings());
         Assert.False(PlayerPrefs.HasKey("A_Key"));
+        Assert.Equal("{\"MAPSTART\":0}", SavedPrefs());
         Assert.Equal(Color.white, GameObject.Find("A_Key").GetComponent<Image>().color);
         Assert.False(GameObject.Find("Start").GetComponent<Button>().interactable);
     }
