@@ -88,7 +88,7 @@ static partial class Scenes
 
         var panel = Build.Obj("DragPanel");
         panel.AddComponent<Image>();
-        panel.AddComponent<panelScript>().textFeed = Build.Text("PanelFeed", panel);
+        panel.AddComponent<PointerFeedPanel>().textFeed = Build.Text("PanelFeed", panel);
 
         var strategy = Build.Obj("StrategyManager").AddComponent<StrategyManager>();
         strategy.mySlots = Build.Obj("StrategySlots").transform;

@@ -131,7 +131,7 @@ public class SmallScriptTests
     }
 
     [Fact]
-    public void Job16_PanelScript_LogsDragAndClick()
+    public void Job16_PointerFeedPanel_LogsDragAndClick()
     {
         var p = new Play("SANDBOX");
         Assert.Contains("text PanelFeed: Click / Drag count: 0 / Drag count: 1", p.Do("point DragPanel", "hold click", "wait 0.02", "release click"));

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class panelScript : MonoBehaviour, IPointerClickHandler, IDragHandler
+public class PointerFeedPanel : MonoBehaviour, IPointerClickHandler, IDragHandler
 {
 
     public Text textFeed;
