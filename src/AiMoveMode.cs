@@ -30,9 +30,9 @@ public class AiMoveMode : AiPlayer, IMoveMode
 
         if (_isValid == true)
         {
-            int multiplyRand = Random.Range(1, moveDictionary.Count + 1);
+            int randomMove = Random.Range(1, moveDictionary.Count + 1);
             AISelectPiece();
-            AIMovePiece(moveDictionary[multiplyRand].ValueX, moveDictionary[multiplyRand].ValueY);
+            AIMovePiece(moveDictionary[randomMove].ValueX, moveDictionary[randomMove].ValueY);
         }
         else
         {
@@ -77,9 +77,9 @@ public class AiMoveMode : AiPlayer, IMoveMode
 
             else
             {
-                int multiplyRand = Random.Range(1, moveDictionary.Count + 1);
+                int randomMove = Random.Range(1, moveDictionary.Count + 1);
                 AISelectPiece();
-                AIMovePiece(moveDictionary[multiplyRand].ValueX, moveDictionary[multiplyRand].ValueY);
+                AIMovePiece(moveDictionary[randomMove].ValueX, moveDictionary[randomMove].ValueY);
             }
         }
         else
@@ -113,9 +113,9 @@ public class AiMoveMode : AiPlayer, IMoveMode
 
         if (_isValid == true)
         {
-            int multiplyRand = Random.Range(1, moveDictionary.Count + 1);
+            int randomMove = Random.Range(1, moveDictionary.Count + 1);
             AISelectPiece();
-            AIMovePiece(moveDictionary[multiplyRand].ValueX, moveDictionary[multiplyRand].ValueY);
+            AIMovePiece(moveDictionary[randomMove].ValueX, moveDictionary[randomMove].ValueY);
         }
         else if (AiPlayer.Instance.ActiveList.Any(piece => Manager.ArmyPieces[(int)piece.transform.position.x, (int)piece.transform.position.z].PossibleMoves().Cast<bool>().Contains(true)))
         {

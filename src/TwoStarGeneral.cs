@@ -6,18 +6,18 @@ public class TwoStarGeneral : GamePieces
     {
         if (col.tag != "Spy")
         {
-            int index = Arbiter.Judge(gameObject.tag, col.tag);
-            if (index < 0)
+            int arbitrate = Arbiter.Judge(gameObject.tag, col.tag);
+            if (arbitrate < 0)
             {
-                Debug.Log("Collider wins!" + index);
+                Debug.Log("Collider wins!" + arbitrate);
                 Arbiter.RemoveObject(isWhite, gameObject);
             }
-            else if (index > 0)
+            else if (arbitrate > 0)
             {
-                Debug.Log("Base wins " + index);
+                Debug.Log("Base wins " + arbitrate);
                 GameBoardManager.Instance.ArmyPieces[CurrentX, CurrentY] = this;
             }
-            else if (index == 0)
+            else if (arbitrate == 0)
             {
                 Debug.Log("Draw");
                 Arbiter.RemoveObject(isWhite, gameObject);

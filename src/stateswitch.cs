@@ -69,7 +69,7 @@ public enum State {
     /// <summary>
     /// Leaves tutor as it is. LOG is switched off and then on, so it ends up active alongside JC.
     /// </summary>
-    private void Joyshit()
+    private void JOYSTICK()
     {
         JC.SetActive(true);
 
@@ -197,7 +197,7 @@ public enum State {
                 Application.Quit();
                 break;
             case "JOYSTICK":
-                Joyshit();
+                JOYSTICK();
                 break;
             case"howto":
                 TUTORIAL();
