@@ -68,7 +68,7 @@ public class AiPlayer : BasePlayer
             }
         }
     }
-    private float CurrentPercentage() => ((float)ActiveList.Count / (float)SpawnDetailList.Count) * 100;
+    private float CurrentPercentage() => ((float)ActiveList.Count / SpawnDetailList.Count) * 100;
 
     protected class MyDictionary : Dictionary<int, MyValue>
     {

@@ -16,7 +16,7 @@ public class InputComponentsManager : MonoBehaviour
             count = 0;
         }
 
-        textFeed.text = string.Concat(new object[] { textFeed.text, Environment.NewLine, feed, " count: ", count });
+        textFeed.text += Environment.NewLine + feed + " count: " + count;
         count++;
     }
 

@@ -23,7 +23,7 @@ public class LoadingScriptSingle : MonoBehaviour {
         while (!async.isDone)
         {
             float progress = Mathf.Clamp01(async.progress / 0.9f);
-            Debug.Log(string.Concat(async.progress, ",", progress));
+            Debug.Log(async.progress + "," + progress);
             slider.value = progress;
             yield return null;
         }

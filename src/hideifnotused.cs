@@ -12,12 +12,10 @@ public class hideifnotused : MonoBehaviour {
 	public GameObject Text;
 	private float time = 0.0f;
 	private float Currenttime;
-	private string test;
 	private float timeamount = 2.0f;
 	// Use this for initialization
 	void Start () {
-		test = Hidethisifnotused.name;//add each new things that need to hide
-		Hiddenobject = GameObject.Find (test);
+		Hiddenobject = GameObject.Find (Hidethisifnotused.name);//add each new things that need to hide
 		// Image and Text must each carry an Animator, or Update throws on every frame.
 		anim = Image.GetComponent<Animator>();
 		anim1 = Text.GetComponent<Animator>();
@@ -34,7 +32,7 @@ public class hideifnotused : MonoBehaviour {
 			{
 				time -= Time.deltaTime;
 				// Fraction of the two-second span left, e.g. time 1.0 gives 0.5.
-				Currenttime = (float)time / timeamount;
+				Currenttime = time / timeamount;
 			}
 		}
 		else {

@@ -22,7 +22,6 @@ public class tutorial : MonoBehaviour {
       public List<GameObject> Playable_UI_List;
 
      public Text Pages;
-    Text change;
     /// <summary>
     /// Starts at 0. The label shows this raw index, so the first slide reads "0".
     /// </summary>
@@ -35,30 +34,28 @@ public class tutorial : MonoBehaviour {
     public Button prev;
 
 	/// <summary>
-	/// Makes slide wew the current page: replaceUI swaps it in and schedules its animation.
+	/// Makes the given slide the current page: replaceUI swaps it in and schedules its animation.
 	/// checkbutton then reassigns the fields for that page and plays it right away.
 	/// </summary>
-	public void simula(int wew)
+	public void simula(int slide)
     {
-        page = wew;
-        replaceUI(wew);
-        change = Pages.GetComponent<Text>();
-        change.text = page.ToString();
-        Pages = change;
+        page = slide;
+        replaceUI(slide);
+        Pages.text = page.ToString();
         checkbutton();
     }
     /// <summary>
     /// Hides the outgoing object first, so Playable_UI_Object must already be set when this runs.
     /// </summary>
-    public void replaceUI(int wew)
+    public void replaceUI(int slide)
     {
-        //wew is to change the UI (ex: w5 to w2)
+        //slide is to change the UI (ex: w5 to w2)
        
 
 
        specialcases();
 
-        _PlayableUsed = PDForUI[wew];
+        _PlayableUsed = PDForUI[slide];
         
         // The coroutine is started by name, so renaming UIAnimdelay means updating this string. It
         // runs only up to its first yield here, so the assignment below still comes before the
@@ -66,11 +63,9 @@ public class tutorial : MonoBehaviour {
         StartCoroutine("UIAnimdelay");
 
            
-           Playable_UI_Object = Playable_UI_List[wew];
+           Playable_UI_Object = Playable_UI_List[slide];
 
-        change = Pages.GetComponent<Text>();
-        change.text = page.ToString();
-        Pages = change;
+        Pages.text = page.ToString();
         
 
     }
@@ -111,10 +106,6 @@ public class tutorial : MonoBehaviour {
         
 
         replaceimage();
-        Button prevb = prev.GetComponent<Button>();
-
-        Button nextb = next.GetComponent<Button>();
-
     }
  
     /// <summary>
@@ -127,9 +118,7 @@ public class tutorial : MonoBehaviour {
         checkbutton();
         page = page + changeslide;
 
-        change = Pages.GetComponent<Text>();
-        change.text = page.ToString();
-        Pages = change;
+        Pages.text = page.ToString();
         checkbutton();
     }
 
@@ -141,9 +130,7 @@ public class tutorial : MonoBehaviour {
         checkbutton();
         page = page - changeslide;
 
-        change = Pages.GetComponent<Text>();
-        change.text = page.ToString();
-        Pages = change;
+        Pages.text = page.ToString();
 
         checkbutton();
     }
