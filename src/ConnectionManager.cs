@@ -159,7 +159,7 @@ public class ConnectionManager : Photon.PunBehaviour {
     public override void OnJoinedRoom()
     {
         LogFeedback("<Color=Green>OnJoinedRoom</Color>: Joined a room \n Player(s) in the room: " + PhotonNetwork.room.PlayerCount);
-        if (PhotonNetwork.room.PlayerCount == 2)
+        if (PhotonNetwork.room.PlayerCount == maxPlayerPerRoom)
         {
             LogFeedback("Game started. Deploy");
             if (PhotonNetwork.isMasterClient)
@@ -172,7 +172,7 @@ public class ConnectionManager : Photon.PunBehaviour {
     public override void OnPhotonPlayerConnected(PhotonPlayer newPlayer)
     {
         LogFeedback("<Color=Green>OnPlayerConnected</Color>: Joined a room \n Player(s) in the room: " + PhotonNetwork.room.PlayerCount);
-        if (PhotonNetwork.room.PlayerCount == 2)
+        if (PhotonNetwork.room.PlayerCount == maxPlayerPerRoom)
         {
             LogFeedback("Game started");
             if (PhotonNetwork.isMasterClient)

@@ -234,7 +234,7 @@ public class MultiplayerManager : Photon.PunBehaviour
         RoomPanel.SetActive(false);
         WaitingRoomPanel.SetActive(true);
 
-        if (PhotonNetwork.room.PlayerCount == 2)
+        if (PhotonNetwork.room.PlayerCount == _maxPlayers)
         {
             isChangedScene = true;
             SceneLoaderManager.Instance.MoveToNextScene(false);
@@ -246,7 +246,7 @@ public class MultiplayerManager : Photon.PunBehaviour
     {
         Debug.Log("new player connected" + newPlayer.NickName);
 
-        if (PhotonNetwork.room.PlayerCount == 2)
+        if (PhotonNetwork.room.PlayerCount == _maxPlayers)
         {
             isChangedScene = true;
             SceneLoaderManager.Instance.MoveToNextScene(false);
